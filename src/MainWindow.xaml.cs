@@ -124,7 +124,9 @@ window.scrollTo(0,document.body.scrollHeight);}
         private async void StartShell()
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            Encoding oem = Encoding.GetEncoding((int)GetOEMCP());
+            int codePage = (int)GetOEMCP();
+            // UTF-8's byte order mark would reach the shell as part of the first command.
+            Encoding oem = (65001 == codePage) ? new UTF8Encoding(false) : Encoding.GetEncoding(codePage);
             shell = Process.Start(new ProcessStartInfo("cmd.exe")
             {
                 UseShellExecute = false,
