@@ -158,7 +158,7 @@ window.scrollTo(0,document.body.scrollHeight);}
             while (0 < (count = await reader.ReadAsync(buffer, 0, buffer.Length)))
             {
                 string text = new string(buffer, 0, count);
-                Show("out", text);
+                ShowBubble("out", text);
 
                 // A prompt such as "C:\path>" ends the output with no line break.
                 outputLine += text;
@@ -179,7 +179,7 @@ window.scrollTo(0,document.body.scrollHeight);}
 
             // Enter alone goes through as "\n", which CheckEnter turns into the Enter mark.
             string entered = History.CheckEnter(command.Length == 0 ? "\n" : command);
-            Show("inp", entered);
+            ShowBubble("inp", entered);
 
             if (!Properties.Settings.Default.Record) return;
             History history = new History(entered, true);
@@ -191,7 +191,7 @@ window.scrollTo(0,document.body.scrollHeight);}
         /// </summary>
         /// <param name="kind">"inp" or "out"</param>
         /// <param name="text"></param>
-        private void Show(string kind, string text)
+        private void ShowBubble(string kind, string text)
         {
             _ = webView2.ExecuteScriptAsync($"show('{kind}',{JsonSerializer.Serialize(text)})");
         }
