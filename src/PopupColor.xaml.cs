@@ -61,8 +61,8 @@ namespace CommandChat
 				}
 				else
 				{
-					Left = Owner.Left + (Owner.Width - ActualWidth) / 2.0 * dpi.DpiScaleX;// 親ウィンドウの中央に配置
-					Top = Owner.Top + (Owner.Height - ActualHeight) / 2.0 * dpi.DpiScaleY;
+					Left = Owner.Left + (Owner.Width - ActualWidth) / 2.0;// 親ウィンドウの中央に配置
+					Top = Owner.Top + (Owner.Height - ActualHeight) / 2.0;
 				}
 				// Selection changes raised before this point are not forwarded to the main window.
 				_initial = true;
