@@ -40,11 +40,10 @@ namespace CommandChat
         {
             base.OnStartup(e);
 
-            string _;
             // The out value from the store check is passed on so the work path can differ for a
             // store install.
-            StoreApp = Libs.GetStoreLocal(Environment.GetCommandLineArgs()[0], StoreApplicationName, out _);
-            WorkPath = AssemblyData.GetFilePath(Assembly.GetExecutingAssembly(), _);
+            StoreApp = Libs.GetStoreLocal(Environment.GetCommandLineArgs()[0], StoreApplicationName, out string localPath);
+            WorkPath = AssemblyData.GetFilePath(Assembly.GetExecutingAssembly(), localPath);
 
             // 引き数
             string Language = string.Empty;
@@ -140,7 +139,7 @@ namespace CommandChat
             try
             {
                 // Only the throw matters; the returned version string is not used.
-                string? runtime = CoreWebView2Environment.GetAvailableBrowserVersionString(null, null);
+                _ = CoreWebView2Environment.GetAvailableBrowserVersionString(null, null);
                 return true;
             }
             catch (Microsoft.Web.WebView2.Core.WebView2RuntimeNotFoundException)
@@ -222,10 +221,8 @@ namespace CommandChat
         /// <param name="hwnd"></param>
         public static void AboutDlg(IntPtr hwnd)
         {
-            string? VectorUrl = StoreApp ? "https://blog.example/CommandChat" : "https://www.vector.co.jp/soft/winnt/util/se522057.html";
-
             VerInfo.Title     = CommandChat.Properties.Resources.AppName + " Version " + VerInfo.VersionStr;
-            VerInfo.VectorUrl = VectorUrl;
+            VerInfo.VectorUrl = StoreApp ? "https://blog.example/CommandChat" : "https://www.vector.co.jp/soft/winnt/util/se522057.html";
             VerInfo.Copyright = "Copyright 2020-2024.";
             VerInfo.IconImage = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/Resources/icon.ico"));
             new AboutDialog(VerInfo).Show3(hwnd);
