@@ -121,8 +121,8 @@ namespace CommandChat
         /// <param name="e"></param>
         private void Move_Click(object sender, RoutedEventArgs e)
         {
-            // 0x112 is WM_SYSCOMMAND; sending SC_MOVE starts the normal keyboard move.
-            Win32API.SendMessage(Handle, 0x112, (IntPtr)Win32API.SC_MOVE, (IntPtr)0);
+            // Sending SC_MOVE starts the normal keyboard move.
+            Win32API.SendMessage(Handle, Win32API.WM_SYSCOMMAND, (IntPtr)Win32API.SC_MOVE, (IntPtr)0);
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace CommandChat
         /// <param name="e"></param>
         private void Size_Click(object sender, RoutedEventArgs e)
         {
-            Win32API.SendMessage(Handle, 0x112, (IntPtr)Win32API.SC_SIZE, (IntPtr)0);
+            Win32API.SendMessage(Handle, Win32API.WM_SYSCOMMAND, (IntPtr)Win32API.SC_SIZE, (IntPtr)0);
         }
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace CommandChat
             btnDn.IsEnabled = (0 <= sel) && (sel < cnt - 1);
             btnDel.IsEnabled = 0 <= sel;
             // Adding stops once the list reaches the chosen size, e.g. 60 items with size 60.
-            btnAdd.IsEnabled = (cnt < hisData.Size) ? true : false;
+            btnAdd.IsEnabled = cnt < hisData.Size;
 
             btnUp.DataContext = new { imgUp = (btnUp.IsEnabled ? FindResource("Arrow") : FindResource("Arrow2")) as BitmapImage };
             btnDn.DataContext = new { imgDn = (btnDn.IsEnabled ? FindResource("Arrow") : FindResource("Arrow2")) as BitmapImage };
@@ -364,8 +364,8 @@ namespace CommandChat
         /// <param name="e"></param>
         private void OK_Click(object sender, RoutedEventArgs e)
         {
-            // The accepted range 1..60 matches App.MaxHistory, the limit used when saving.
-            if (hisData.Size > 60 || hisData.Size < 1)
+            // The accepted range 1..App.MaxHistory matches the limit used when saving.
+            if (hisData.Size > App.MaxHistory || hisData.Size < 1)
             {
                 MsgBox.Show(this, Properties.Resources.E_MaxHis + "\n( " + Properties.Resources.T_MaxHis + " )", Properties.Resources.M_History, MessageBoxButton.OK, MessageBoxImage.Warning);
                 txtMax.Focus();

@@ -19,7 +19,7 @@ namespace ControlLibrary
         public const int  SC_SIZE        = 0xF000;
         public const int  SC_MOVE        = 0xF010;
         private const int SC_KEYMENU     = 0xF100;
-        private const int WM_SYSCOMMAND  = 0x0112;
+        public const int  WM_SYSCOMMAND  = 0x0112;
         private const int WM_NCRBUTTONUP = 0x00A5;
         private const int HTCAPTION      = 2;
 
