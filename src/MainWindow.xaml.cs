@@ -27,9 +27,9 @@ namespace CommandChat
         /// <summary>
         /// PopupColor の既定色
         /// </summary>
-        private static readonly Color DefaultBack = Color.FromRgb(131, 175, 240);
-        private static readonly Color DefaultInpB = Color.FromRgb(128, 255, 0);
-        private static readonly Color DefaultOutB = Color.FromRgb(237, 241, 238);
+        public static readonly Color DefaultBack = Color.FromRgb(131, 175, 240);
+        public static readonly Color DefaultInpB = Color.FromRgb(128, 255, 0);
+        public static readonly Color DefaultOutB = Color.FromRgb(237, 241, 238);
 
         /// <summary>
         /// The chat page: commands in bubbles on the right, the shell's output on the left; output

@@ -1,6 +1,5 @@
 using ControlLibrary;
 using System;
-using System.CodeDom;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -73,9 +72,9 @@ namespace CommandChat
 
 			// These are the colours at open. Cancel pushes them back to undo any previewed
 			// choices.
-			BackColor = ColorData.ConvertColor(back, Color.FromRgb(131, 175, 240));
-			InpBColor = ColorData.ConvertColor(inpB, Color.FromRgb(128, 255, 0));
-			OutBColor = ColorData.ConvertColor(outB, Color.FromRgb(237, 241, 238));
+			BackColor = ColorData.ConvertColor(back, MainWindow.DefaultBack);
+			InpBColor = ColorData.ConvertColor(inpB, MainWindow.DefaultInpB);
+			OutBColor = ColorData.ConvertColor(outB, MainWindow.DefaultOutB);
 		}
 
 		private nint Handle
